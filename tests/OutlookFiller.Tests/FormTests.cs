@@ -79,6 +79,27 @@ public class FormTests
     }
 
     [Test]
+    public void BrowsePutsTheChosenFolderInThePathBox()
+    {
+        Form1 form = new Form1();
+        TextBox path = Get<TextBox>(form, "txtInPath");
+        path.Text = Folder;
+
+        Dialogs(() => Call(form, "btnBrowseOutputPath_Click", form, EventArgs.Empty));
+
+        Assert.That(path.Text, Is.EqualTo(Folder + "\\"));
+        Assert.That(path.BackColor, Is.EqualTo(System.Drawing.Color.LightGreen));
+    }
+
+    [Test]
+    public void AboutNamesTheProgramAndItsVersion()
+    {
+        var dialogs = Dialogs(() => Call(new Form1(), "menuItem12_Click", null, EventArgs.Empty));
+
+        Assert.That(dialogs, Is.EqualTo(new[] { "About Us|OutlookFiller (2.0.0.0)\n\nCopyright (C) " + DateTime.Now.Year + " ZenteRio. All Rights Reserved." }));
+    }
+
+    [Test]
     public void SavedPathComesBackFromTheRegistry()
     {
         Form1 first = new Form1();

@@ -61,7 +61,8 @@ public class Harness
         return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
     }
 
-    // Runs the action while a timer closes every dialog it opens; returns "caption|text" of each.
+    // Runs the action while a timer answers OK to every dialog it opens (or closes it); returns
+    // "caption|text" of each.
     public static List<string> Dialogs(Action action)
     {
         List<string> seen = new List<string>();
@@ -72,7 +73,15 @@ public class Harness
             {
                 FieldInfo text = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 seen.Add(dialog.Text + "|" + (text == null ? "" : text.GetValue(dialog)));
-                dialog.Close();
+                Button ok = dialog.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                if (ok != null)
+                {
+                    ok.PerformClick();
+                }
+                else
+                {
+                    dialog.Close();
+                }
             }
         };
         timer.Start();
