@@ -37,7 +37,7 @@ namespace Redemption
                     }
                 }
             }
-            File.AppendAllText(pstPath, "");
+            // A new store gets its Inbox, whose line also creates the file.
             inbox = IPMRootFolder.Folders.Item("Inbox") ?? IPMRootFolder.Folders.Add("Inbox", null);
         }
 
