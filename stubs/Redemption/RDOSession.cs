@@ -1,5 +1,5 @@
 // Stand-in for Redemption's RDOSession and RDOStores. The default profile has one store: a PST at
-// the path in REDEMPTION_DEFAULT_PST, else Documents/Outlook Files/Outlook.pst in the user's home.
+// the path in REDEMPTION_DEFAULT_PST, else Outlook Files/Outlook.pst in the user's documents folder.
 using System;
 using System.Collections.Generic;
 using System.IO;
