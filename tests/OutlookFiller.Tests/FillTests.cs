@@ -15,6 +15,7 @@ public class FillTests
     string mail;
     string pstFolder;
     string defaultPst;
+    string newPst;
 
     [SetUp]
     public void SetUp()
@@ -23,6 +24,7 @@ public class FillTests
         mail = Directory.CreateDirectory(Path.Combine(Folder, "mail")).FullName;
         defaultPst = Environment.GetEnvironmentVariable("REDEMPTION_DEFAULT_PST");
         pstFolder = Path.GetDirectoryName(defaultPst);
+        newPst = Path.Combine(pstFolder, ".pst");
     }
 
     [TearDown]
@@ -58,14 +60,14 @@ public class FillTests
         var dialogs = Fill(form, mail);
 
         Assert.That(dialogs.Last(), Is.EqualTo("Done!|I hope that worked well :)"));
-        string[] lines = File.ReadAllLines(Path.Combine(pstFolder, ".pst"));
+        string[] lines = File.ReadAllLines(newPst);
         Assert.That(lines, Does.Contain("\\\\\\Root Folder\\Work"));
-        string[] items = Items(Path.Combine(pstFolder, ".pst"));
+        string[] items = Items(newPst);
         Assert.That(items, Has.Length.EqualTo(3));
         Assert.That(items, Has.One.StartsWith("\\\\\\Root Folder\t[Outlook Filler] Lunch plans\tAnn Lee\tann@example.org\t"));
         Assert.That(items, Has.One.StartsWith("\\\\\\Root Folder\\Work\t[Outlook Filler] Quarterly report\tCarl Diaz\tcarl@example.net\t"));
         Assert.That(items, Has.One.StartsWith("\\\\\\Root Folder\\Work\t[Outlook Filler] Old project notes\tDana Hsu\tdana@example.com\t"));
-        Assert.That(form.Controls.Find("txtLog", true)[0].Text, Does.Contain(Path.Combine(mail, "empty.eml") + " 3.0 Deleted from Restoring Folder"));
+        Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain(Path.Combine(mail, "empty.eml") + " 3.0 Deleted from Restoring Folder"));
 
         Fill(NewForm(), mail);
         Assert.That(Items(Path.Combine(pstFolder, "Restore PST (1.pst")), Has.Length.EqualTo(3));
@@ -112,7 +114,7 @@ public class FillTests
             Environment.SetEnvironmentVariable("TMPDIR", null);
         }
 
-        Assert.That(Items(Path.Combine(pstFolder, ".pst")), Has.One.Contains("\t[Outlook Filler] Lunch plans\tAnn Lee\t"));
+        Assert.That(Items(newPst), Has.One.Contains("\t[Outlook Filler] Lunch plans\tAnn Lee\t"));
         Assert.That(Directory.GetFiles(temp), Is.Empty);
     }
 
@@ -126,8 +128,8 @@ public class FillTests
 
         Fill(form, mail);
 
-        Assert.That(Items(Path.Combine(pstFolder, ".pst")), Has.One.Contains("\t[Outlook Filler] Quarterly report\tCarl Diaz\t"));
-        Assert.That(form.Controls.Find("txtLog", true)[0].Text, Does.Contain(route));
+        Assert.That(Items(newPst), Has.One.Contains("\t[Outlook Filler] Quarterly report\tCarl Diaz\t"));
+        Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain(route));
     }
 
     [Test]
@@ -139,10 +141,10 @@ public class FillTests
 
         Fill(form, mail);
 
-        string log = form.Controls.Find("txtLog", true)[0].Text;
+        string log = Get<TextBox>(form, "txtLog").Text;
         Assert.That(log, Does.Contain("lunch.msg 2.13 MSG file Import Failed, EML file created"));
         Assert.That(log, Does.Contain("report.eml 2.7 Initial Import Failed"));
-        Assert.That(Items(Path.Combine(pstFolder, ".pst")), Has.Length.EqualTo(2));
+        Assert.That(Items(newPst), Has.Length.EqualTo(2));
     }
 
     [Test]
@@ -176,7 +178,7 @@ public class FillTests
         string log = File.ReadAllText(logFile);
         Assert.That(log.Split(new[] { "STARTED..." }, StringSplitOptions.None), Has.Length.EqualTo(3));
         Assert.That(log, Does.Contain("lunch.eml 2.6 EML file created"));
-        Assert.That(form.Controls.Find("txtLog", true)[0].Text, Does.Contain("Email Location - " + mail));
+        Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain("Email Location - " + mail));
     }
 
     [Test]
@@ -190,13 +192,13 @@ public class FillTests
         string text = Path.Combine(Folder, "lunch.txt");
         File.WriteAllText(text, Eml);
         Process.Start("mkfifo", fifo).WaitForExit();
-        Process writer = Process.Start("sh", "-c \"exec 3>$0; truncate -s 1750000001 $1; cat $2 >&3\" " + fifo + " " + Path.Combine(pstFolder, ".pst") + " " + text);
+        Process writer = Process.Start("sh", "-c \"exec 3>$0; truncate -s 1750000001 $1; cat $2 >&3\" " + fifo + " " + newPst + " " + text);
 
         Form1 form = NewForm();
         Fill(form, mail);
         writer.WaitForExit();
 
-        Assert.That(form.Controls.Find("txtLog", true)[0].Text, Does.Contain("lunch.eml 2.6 EML file created"));
+        Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain("lunch.eml 2.6 EML file created"));
         Assert.That(File.ReadAllLines(Path.Combine(pstFolder, "Restore PST (1.pst")), Does.Contain("\\\\Restore PST (1\\Root Folder\\Work"));
     }
 
