@@ -976,9 +976,11 @@ namespace WindowsApplication1
 			/*
 			 * Spew the child directories -> call ourselves to complete the tree under us.
 			 */
+			// Each subfolder's chain is this folder's chain plus its own name, not its siblings' names.
+			string parentPathstring = pathstring;
 			foreach ( DirectoryInfo subdir in taskDir.GetDirectories())
 			{
-				pathstring = pathstring + subdir.Name + "*!*";
+				pathstring = parentPathstring + subdir.Name + "*!*";
 
                 try
                 {

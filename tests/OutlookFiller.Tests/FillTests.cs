@@ -186,9 +186,12 @@ public class FillTests
     {
         // The one mail file is a FIFO: reading it waits for a writer, which first makes the run's
         // PST sparse past 1,750,000,000 bytes. The writer is another process, as Mono would refuse
-        // to share the FIFO between two of its own streams.
-        string work = Directory.CreateDirectory(Path.Combine(mail, "Work")).FullName;
-        string fifo = Path.Combine(work, "lunch.eml");
+        // to share the FIFO between two of its own streams. It lies in the second of two sibling
+        // folders that TraverseFolder visits, whose chain must not take in the first one's name.
+        Directory.CreateDirectory(Path.Combine(mail, "Alpha"));
+        Directory.CreateDirectory(Path.Combine(mail, "Beta"));
+        DirectoryInfo[] siblings = new DirectoryInfo(mail).GetDirectories();
+        string fifo = Path.Combine(siblings[1].FullName, "lunch.eml");
         string text = Path.Combine(Folder, "lunch.txt");
         File.WriteAllText(text, Eml);
         Process.Start("mkfifo", fifo).WaitForExit();
@@ -199,7 +202,9 @@ public class FillTests
         writer.WaitForExit();
 
         Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain("lunch.eml 2.6 EML file created"));
-        Assert.That(File.ReadAllLines(Path.Combine(pstFolder, "Restore PST (1.pst")), Does.Contain("\\\\Restore PST (1\\Root Folder\\Work"));
+        string[] rebuilt = File.ReadAllLines(Path.Combine(pstFolder, "Restore PST (1.pst"));
+        Assert.That(rebuilt, Does.Contain("\\\\Restore PST (1\\Root Folder\\" + siblings[1].Name));
+        Assert.That(rebuilt, Has.None.EndsWith(siblings[0].Name + "\\" + siblings[1].Name));
     }
 
     [Test]
