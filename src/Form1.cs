@@ -1004,7 +1004,21 @@ namespace WindowsApplication1
                     LogThis("Folder " + subdir.Name + " Already Existing Folder Found and Used in Pst...\r\n");
                 }				
 				
+                string storeName = thisStoreName;
                 TraverseFolder(subdir.FullName, session, targetFolder, ref pathstring);                
+                // A rollover below moved the import to a new PST, where it rebuilt this folder's
+                // chain: the later subfolders go on from this folder's copy there.
+                if (thisStoreName != storeName)
+                {
+                    thisFolder = theInUsePstStore.IPMRootFolder.Folders.Item("Root Folder");
+                    foreach (string folderName in parentPathstring.Split(new string[] { "*!*" }, StringSplitOptions.None))
+                    {
+                        if (folderName != "")
+                        {
+                            thisFolder = thisFolder.Folders.Item(folderName);
+                        }
+                    }
+                }
 			}
             thisFolder = targetFolder;
 		}
@@ -1096,10 +1110,11 @@ namespace WindowsApplication1
             try
             {
                 int t = 1;
-                // At most 98 candidates are tried; t reaches 99 only when every one collided.
+                // The empty name is never accepted, so the first pass always goes on to "Restore
+                // PST (1". At most 97 names are tried; t reaches 99 only when every one collided.
                 for (; t < 99; t++)
                 {
-                    bool okToStop = true;
+                    bool okToStop = thisStoreName != "";
                     // Stores is indexed from 1 to Count. A name is accepted only when no loaded
                     // store has it and no file with it exists in theDefaultPstPath.
                     for (int x = 1; x <= session.Stores.Count; x++)
@@ -1123,8 +1138,8 @@ namespace WindowsApplication1
                         break;
                     }
 
-                    // Reached only after a collision, so the next pass tests this name built from
-                    // the current t.
+                    // Reached only on the first pass or after a collision, so the next pass tests
+                    // this name built from the current t.
                     thisStoreName = "Restore PST (" + t.ToString();
                 }
                 if (t >= 99)

@@ -24,7 +24,7 @@ public class FillTests
         mail = Directory.CreateDirectory(Path.Combine(Folder, "mail")).FullName;
         defaultPst = Environment.GetEnvironmentVariable("REDEMPTION_DEFAULT_PST");
         pstFolder = Path.GetDirectoryName(defaultPst);
-        newPst = Path.Combine(pstFolder, ".pst");
+        newPst = Path.Combine(pstFolder, "Restore PST (1.pst");
     }
 
     [TearDown]
@@ -61,16 +61,17 @@ public class FillTests
 
         Assert.That(dialogs.Last(), Is.EqualTo("Done!|I hope that worked well :)"));
         string[] lines = File.ReadAllLines(newPst);
-        Assert.That(lines, Does.Contain("\\\\\\Root Folder\\Work"));
+        Assert.That(lines, Does.Contain("\\\\Restore PST (1\\Root Folder\\Work"));
         string[] items = Items(newPst);
         Assert.That(items, Has.Length.EqualTo(3));
-        Assert.That(items, Has.One.StartsWith("\\\\\\Root Folder\t[Outlook Filler] Lunch plans\tAnn Lee\tann@example.org\t"));
-        Assert.That(items, Has.One.StartsWith("\\\\\\Root Folder\\Work\t[Outlook Filler] Quarterly report\tCarl Diaz\tcarl@example.net\t"));
-        Assert.That(items, Has.One.StartsWith("\\\\\\Root Folder\\Work\t[Outlook Filler] Old project notes\tDana Hsu\tdana@example.com\t"));
+        Assert.That(items, Has.One.StartsWith("\\\\Restore PST (1\\Root Folder\t[Outlook Filler] Lunch plans\tAnn Lee\tann@example.org\t"));
+        Assert.That(items, Has.One.StartsWith("\\\\Restore PST (1\\Root Folder\\Work\t[Outlook Filler] Quarterly report\tCarl Diaz\tcarl@example.net\t"));
+        Assert.That(items, Has.One.StartsWith("\\\\Restore PST (1\\Root Folder\\Work\t[Outlook Filler] Old project notes\tDana Hsu\tdana@example.com\t"));
         Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain(Path.Combine(mail, "empty.eml") + " 3.0 Deleted from Restoring Folder"));
 
         Fill(NewForm(), mail);
-        Assert.That(Items(Path.Combine(pstFolder, "Restore PST (1.pst")), Has.Length.EqualTo(3));
+        Assert.That(Items(Path.Combine(pstFolder, "Restore PST (2.pst")), Has.Length.EqualTo(3));
+        Assert.That(File.Exists(Path.Combine(pstFolder, ".pst")), Is.False);
     }
 
     [Test]
@@ -184,27 +185,32 @@ public class FillTests
     [Test]
     public void PstPastTheSizeLimitRollsOverAndRebuildsTheFolderChain()
     {
-        // The one mail file is a FIFO: reading it waits for a writer, which first makes the run's
-        // PST sparse past 1,750,000,000 bytes. The writer is another process, as Mono would refuse
-        // to share the FIFO between two of its own streams. It lies in the second of two sibling
-        // folders that TraverseFolder visits, whose chain must not take in the first one's name.
-        Directory.CreateDirectory(Path.Combine(mail, "Alpha"));
-        Directory.CreateDirectory(Path.Combine(mail, "Beta"));
+        // The FIFO mail file: reading it waits for a writer, which first makes the run's PST
+        // sparse past 1,750,000,000 bytes. The writer is another process, as Mono would refuse to
+        // share the FIFO between two of its own streams. It lies in a folder inside the second of
+        // three siblings that TraverseFolder visits: that chain must not take in the first one's
+        // name, and the third sibling, visited after the rollover, must go to the new PST too.
+        foreach (string name in new[] { "Alpha", "Beta", "Gamma" })
+        {
+            Directory.CreateDirectory(Path.Combine(mail, name));
+        }
         DirectoryInfo[] siblings = new DirectoryInfo(mail).GetDirectories();
-        string fifo = Path.Combine(siblings[1].FullName, "lunch.eml");
+        string fifo = Path.Combine(Directory.CreateDirectory(Path.Combine(siblings[1].FullName, "Inner")).FullName, "lunch.eml");
         string text = Path.Combine(Folder, "lunch.txt");
         File.WriteAllText(text, Eml);
+        File.WriteAllText(Path.Combine(siblings[2].FullName, "lunch.eml"), Eml);
         Process.Start("mkfifo", fifo).WaitForExit();
-        Process writer = Process.Start("sh", "-c \"exec 3>$0; truncate -s 1750000001 $1; cat $2 >&3\" " + fifo + " " + newPst + " " + text);
+        Process writer = Process.Start("sh", "-c \"exec 3>$0; truncate -s 1750000001 \\\"$1\\\"; cat $2 >&3\" " + fifo + " \"" + newPst + "\" " + text);
 
         Form1 form = NewForm();
         Fill(form, mail);
         writer.WaitForExit();
 
         Assert.That(Get<TextBox>(form, "txtLog").Text, Does.Contain("lunch.eml 2.6 EML file created"));
-        string[] rebuilt = File.ReadAllLines(Path.Combine(pstFolder, "Restore PST (1.pst"));
-        Assert.That(rebuilt, Does.Contain("\\\\Restore PST (1\\Root Folder\\" + siblings[1].Name));
-        Assert.That(rebuilt, Has.None.EndsWith(siblings[0].Name + "\\" + siblings[1].Name));
+        string[] rebuilt = File.ReadAllLines(Path.Combine(pstFolder, "Restore PST (2.pst"));
+        Assert.That(rebuilt, Does.Contain("\\\\Restore PST (2\\Root Folder\\" + siblings[1].Name + "\\Inner"));
+        Assert.That(rebuilt, Has.None.Contains(siblings[0].Name + "\\" + siblings[1].Name));
+        Assert.That(rebuilt, Has.One.StartsWith("\\\\Restore PST (2\\Root Folder\\" + siblings[2].Name + "\t[Outlook Filler] Lunch plans\t"));
     }
 
     [Test]
