@@ -124,6 +124,8 @@ namespace WindowsApplication1
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// Tip 4 names the log box's default and, as a folder-and-file example, its full path.
+			TipDescriptions[3] = String.Format(TipDescriptions[3], txtLogFileName.Text, System.IO.Path.GetFullPath(txtLogFileName.Text));
 		}
 
 		/// <summary>
@@ -803,6 +805,14 @@ namespace WindowsApplication1
                             {
                                 LogThis("2.2 Error... " + file.FullName + " Unix to DOS Conversion Failed... " + theTempPath + " - " + ex.ToString());
                             }
+                            finally
+                            {
+                                // Closed even when the copy throws, so the delete below can remove the temp file.
+                                if (reader != null)
+                                    reader.Close();
+                                if (writer != null)
+                                    writer.Close();
+                            }
                             try
                             {
                                 Email.Import(theTempPath, (int)rdoSaveAsType.olRFC822);
@@ -996,12 +1006,15 @@ namespace WindowsApplication1
                     try
                     {
                         targetFolder = thisFolder.Folders.Item(subdir.Name);
+                        LogThis("Folder " + subdir.Name + " Already Existing Folder Found and Used in Pst...\r\n");
                     }
-                    catch
+                    catch (Exception lookupEx)
                     {
+                        // No folder at all: the mail below fails and is logged, rather than going
+                        // to the previous sibling's folder.
+                        targetFolder = null;
+                        LogThis(" - " + subdir.Name + " 3.2 Folder Not Found Either...\r\n" + lookupEx.ToString());
                     }
-
-                    LogThis("Folder " + subdir.Name + " Already Existing Folder Found and Used in Pst...\r\n");
                 }				
 				
                 string storeName = thisStoreName;
@@ -1215,6 +1228,8 @@ namespace WindowsApplication1
 			
             try
             {
+                // The first logon only shows that one works; it is ended before the run's own.
+                session.Logoff();
                 session = new RDOSession();
                 session.Logon(Missing.Value, Missing.Value, true, true, Missing.Value, false);
 				// This does the Root RootFolder.
