@@ -1183,7 +1183,7 @@ namespace WindowsApplication1
 
             try
             {
-                thisFolder = (RDOFolder)theNewPstStore.GetDefaultFolder((rdoDefaultFolders)rdoDefaultFolders.olFolderInbox).Folders.Add(rootFolderName, Missing.Value);
+                thisFolder = theNewPstStore.GetDefaultFolder(rdoDefaultFolders.olFolderInbox).Folders.Add(rootFolderName, Missing.Value);
             }
             catch (Exception)
             {
@@ -1196,7 +1196,7 @@ namespace WindowsApplication1
             {
                 // This second Add replaces thisFolder, so the caller imports into "Root Folder"
                 // under the new store's IPM root.
-                thisFolder = (RDOFolder)theNewPstStore.IPMRootFolder.Folders.Add("Root Folder", Missing.Value);
+                thisFolder = theNewPstStore.IPMRootFolder.Folders.Add("Root Folder", Missing.Value);
             }
             catch (Exception)
             {
@@ -1250,15 +1250,15 @@ namespace WindowsApplication1
                         // retry, and getNewPstName uses the current rootFolderName.
                         if (rbDefStoreRootFolder.Checked == true)
                         {
-                            thisFolder = (RDOFolder)session.Stores.DefaultStore.IPMRootFolder.Folders.Add(rootFolderName, Missing.Value);
+                            thisFolder = session.Stores.DefaultStore.IPMRootFolder.Folders.Add(rootFolderName, Missing.Value);
                         }
                         else if (rbDefaultFolderInbox.Checked == true)
                         {
-                            thisFolder = (RDOFolder)session.Stores.GetDefaultFolder((int)rdoDefaultFolders.olFolderInbox).Folders.Add(rootFolderName, Missing.Value);
+                            thisFolder = session.Stores.GetDefaultFolder((int)rdoDefaultFolders.olFolderInbox).Folders.Add(rootFolderName, Missing.Value);
                         }
                         else if (rbSelectedInbox.Checked == true)
                         {
-                            thisFolder = (RDOFolder)session.GetDefaultFolder((rdoDefaultFolders)rdoDefaultFolders.olFolderInbox).Folders.Add(rootFolderName, Missing.Value);
+                            thisFolder = session.GetDefaultFolder(rdoDefaultFolders.olFolderInbox).Folders.Add(rootFolderName, Missing.Value);
                         }
                         else if (rbtnCreateNewPST.Checked == true)
                         {
