@@ -742,7 +742,6 @@ namespace WindowsApplication1
             // Files with other extensions are not imported; they only show in the status bar.
             foreach (FileInfo file in infoList)
             {
-                SafeMailItemClass theInboundMessage = new SafeMailItemClass();                
                 RDOMail Email = null;
                 if (file.Extension.ToLower() == ".sbd")
                 {
@@ -1107,7 +1106,7 @@ namespace WindowsApplication1
             }
             catch (Exception ex)
             {
-                DialogResult WhatToDo = MessageBox.Show("Sorry. Couldn't find Default Pst Location. The Pst filenames are created in the C:\\temp\\ directory...\n\nHere's the Error..." + ex.ToString(), "FYI: You can always change the Default Pst File Location in Outlook By R Click On Account Name And Click Properties. !", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Sorry. Couldn't find Default Pst Location. The Pst filenames are created in the C:\\temp\\ directory...\n\nHere's the Error..." + ex.ToString(), "FYI: You can always change the Default Pst File Location in Outlook By R Click On Account Name And Click Properties. !", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1157,14 +1156,14 @@ namespace WindowsApplication1
                 }
                 if (t >= 99)
                 {
-                    DialogResult theOption = MessageBox.Show("Too many Restore PST already exists with this name.", "Error - Close the application, delete unneeded Restore PST and try again...", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show("Too many Restore PST already exists with this name.", "Error - Close the application, delete unneeded Restore PST and try again...", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     session.Logoff();
                     return;
                 }
             }
             catch (Exception)
             {
-                DialogResult theOption = MessageBox.Show("Error 53... \r\nTop Scan for Pst Files Failed...", "Error - Close the application, delete unneeded Restore PST and try again...", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error 53... \r\nTop Scan for Pst Files Failed...", "Error - Close the application, delete unneeded Restore PST and try again...", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 session.Logoff();
                 return;
             }
@@ -1176,7 +1175,7 @@ namespace WindowsApplication1
             }
             catch (Exception)
             {
-                DialogResult theOption = MessageBox.Show("Error 54... \r\nPst Creation Failed...", "Error 54... Pst Stuff Failed...", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error 54... \r\nPst Creation Failed...", "Error 54... Pst Stuff Failed...", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 session.Logoff();
                 return;
             }
@@ -1200,7 +1199,7 @@ namespace WindowsApplication1
             }
             catch (Exception)
             {
-                DialogResult theOption = MessageBox.Show("Error 56... \r\nThere was a Problem Creating the Sub-Sub Folder under the new Pst...", "Error 55...Could Not Create Sub Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Error 56... \r\nThere was a Problem Creating the Sub-Sub Folder under the new Pst...", "Error 55...Could Not Create Sub Folder", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 session.Logoff();
             }
         }
@@ -1222,7 +1221,7 @@ namespace WindowsApplication1
             catch (System.SystemException e)
             {
                 LogThis("3.3 Session Logon Failed..  " + e.ToString());
-                System.Windows.Forms.DialogResult WhatToDo = MessageBox.Show("Session Logon Failed. " + e.ToString());
+                MessageBox.Show("Session Logon Failed. " + e.ToString());
                 return;
             }
 			
@@ -1307,8 +1306,8 @@ namespace WindowsApplication1
                         retry = retry + 1;
                         if (retry > 99)
                         {
-                            DialogResult WhatToDo = MessageBox.Show("There was a Problem Creating the RootFolder under the Inbox Folder."
-                                                                    + "\r\nVerify the Inbox target folder and try again fresh even after restarting the application.", "Toplevel Problem Creating the RootFolder", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                            MessageBox.Show("There was a Problem Creating the RootFolder under the Inbox Folder."
+                                            + "\r\nVerify the Inbox target folder and try again fresh even after restarting the application.", "Toplevel Problem Creating the RootFolder", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             session.Logoff();
                             return;
                         }
@@ -1418,7 +1417,7 @@ namespace WindowsApplication1
             button1.Enabled = true;
             this.Refresh();
             
-            DialogResult theOption = MessageBox.Show("I hope that worked well :)", "Done!", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            MessageBox.Show("I hope that worked well :)", "Done!", MessageBoxButtons.OK, MessageBoxIcon.Information);
             if (splitContainer1.Panel1Collapsed == false)
             {
                 timer1.Start();
@@ -1650,7 +1649,7 @@ namespace WindowsApplication1
 
 			String theYear = DateTime.Now.Year.ToString();
             
-			DialogResult theOption = MessageBox.Show(theProductName + " (" + theVersion + ")\n\nCopyright (C) " + theYear + " ZenteRio. All Rights Reserved.", "About Us", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(theProductName + " (" + theVersion + ")\n\nCopyright (C) " + theYear + " ZenteRio. All Rights Reserved.", "About Us", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         /// <summary>

@@ -10,10 +10,6 @@ namespace Redemption
 
     public enum rdoDefaultFolders { olFolderInbox }
 
-    public class SafeMailItemClass
-    {
-    }
-
     public class RDOSession
     {
         public RDOStores Stores;
