@@ -6,7 +6,7 @@ using NUnit.Framework;
 using WindowsApplication1;
 using static Harness;
 
-// The jobs of the window itself: start, tips, path box, registry and the View menu's messages.
+// What the window itself does: start, tips, path box, registry and the View menu's messages.
 public class FormTests
 {
     [SetUp]
