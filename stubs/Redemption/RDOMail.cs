@@ -66,16 +66,13 @@ namespace Redemption
 
         public void Save()
         {
-            if (!folder.Items.Saved.Contains(this))
-            {
-                folder.Items.Saved.Add(this);
-            }
             folder.Store.Write(folder.FolderPath, Subject, SenderName, SenderEmailAddress, SentOn.ToString("s"), ReceivedTime.ToString("s"), Cc, Bcc);
         }
 
+        // Only a saved item has a line in the store file; the caller deletes only items it never
+        // saved, so there is nothing to remove.
         public void Delete(object DeleteFlags)
         {
-            folder.Items.Saved.Remove(this);
         }
     }
 }

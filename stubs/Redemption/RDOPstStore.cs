@@ -117,7 +117,6 @@ namespace Redemption
     public class RDOItems
     {
         internal readonly RDOFolder Parent;
-        internal readonly List<RDOMail> Saved = new List<RDOMail>();
 
         internal RDOItems(RDOFolder parent)
         {
